@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class clothingDictionary : MonoBehaviour
+{
+    [SerializeField]
+    public clothingTemplate[] dictionary;
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using Photon.Pun;
+
+public class disableIfNotMaster : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        if (!PhotonNetwork.IsMasterClient)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

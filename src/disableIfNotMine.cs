@@ -1,0 +1,20 @@
+using UnityEngine;
+using Photon.Pun;
+
+public class disableIfNotMine : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        if (!GetComponentInParent<PhotonView>().IsMine)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

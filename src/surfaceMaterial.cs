@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Material types of surfaces.
+/// </summary>
+public enum surfaceMaterial {concrete, wood, grass, metal, dirt, water, gravel}
