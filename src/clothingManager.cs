@@ -44,7 +44,7 @@ public class clothingManager : MonoBehaviour
 
         foreach (clothingPart part in GetComponentsInChildren<clothingPart>())
         {
-            Destroy(part);
+            Destroy(part.gameObject);
         }
 
         if (selection.head != null)
