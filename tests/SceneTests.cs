@@ -5,32 +5,6 @@ using Xunit;
 
 public class SceneTests : EngineTest
 {
-    /// <summary>A networked building: controller (view) > building (hp, door state, sounds) > door collider and health.</summary>
-    static worldBuildingController House(out SyncedDoor door, out GameObject effect)
-    {
-        worldBuildingController controller = new GameObject("House").AddComponent<worldBuildingController>();
-        controller.gameObject.AddComponent<PhotonView>();
-        GameObject building = new GameObject("Building");
-        building.transform.SetParent(controller.transform);
-        building.AddComponent<worldBuildingManager>().hp = 100;
-        door = building.AddComponent<SyncedDoor>();
-        building.AddComponent<reloadAudio>();
-        building.AddComponent<AudioSource>();
-        door.anim = building.AddComponent<Animator>();
-        door.animBool = "open";
-        door.open = new AudioClip { name = "open" };
-        door.close = new AudioClip { name = "close" };
-        GameObject doorway = new GameObject("Door");
-        doorway.transform.SetParent(building.transform);
-        doorway.transform.position = new Vector3(0, 1, 3);
-        doorway.AddComponent<syncedDoorDoor>();
-        doorway.AddComponent<Collider>();
-        effect = Engine.Prefab(new GameObject("Smoke") { tag = "Effect" });
-        building.AddComponent<entityHealth>().fx = effect;
-        controller.buildings = new[] { building.GetComponent<worldBuildingManager>() };
-        return controller;
-    }
-
     [Fact]
     public void SpaceInTheLoadedSelectedMapSpawnsOnePlayerAtASpawnPoint()
     {
