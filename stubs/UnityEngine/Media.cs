@@ -12,7 +12,6 @@ namespace UnityEngine
         public void SetTrigger(string name) => parameters[name] = true;
 
         public bool GetBool(string name) => parameters.TryGetValue(name, out object value) && (bool)value;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object value) ? (int)value : 0;
     }
 
     public class AudioSource : Component
