@@ -22,6 +22,15 @@ public abstract class EngineTest
         for (int i = 0; i < count; i++) Engine.Step();
     }
 
+    /// <summary>The same networked object as another client holds it: a copy sharing its ViewID, not owned here.</summary>
+    protected static GameObject RemoteCopy(GameObject owned)
+    {
+        GameObject copy = Object.Instantiate(owned);
+        copy.GetComponent<PhotonView>().ViewID = owned.GetComponent<PhotonView>().ViewID;
+        copy.GetComponent<PhotonView>().IsMine = false;
+        return copy;
+    }
+
     /// <summary>A networked building: controller (view) > building (hp, door state, sounds) > door collider and health.</summary>
     protected static worldBuildingController House(out SyncedDoor door, out GameObject effect)
     {

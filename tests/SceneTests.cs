@@ -68,9 +68,7 @@ public class SceneTests : EngineTest
     public void AnHpChangeSpawnsTheEffectReachesEveryCopyAndZeroHidesTheBuilding()
     {
         worldBuildingController house = House(out _, out GameObject effect);
-        GameObject copy = Object.Instantiate(house.gameObject);
-        copy.GetComponent<PhotonView>().ViewID = house.GetComponent<PhotonView>().ViewID;
-        copy.GetComponent<PhotonView>().IsMine = false;
+        GameObject copy = RemoteCopy(house.gameObject);
         Frames(1);
         Assert.Null(GameObject.FindGameObjectWithTag("Effect"));
 

@@ -84,9 +84,7 @@ public class WorldTests : EngineTest
             point.transform.position = new Vector3(5, (int)anchor, 1);
             point.AddComponent<clothingAnchr>().anchor = anchor;
         }
-        GameObject copy = Object.Instantiate(player);
-        copy.GetComponent<PhotonView>().ViewID = player.GetComponent<PhotonView>().ViewID;
-        copy.GetComponent<PhotonView>().IsMine = false;
+        GameObject copy = RemoteCopy(player);
         Frames(1);
         player.GetComponent<PhotonView>().RPC("UpdateSelection", RpcTarget.AllBuffered, 1, 2, 0, 0);
 

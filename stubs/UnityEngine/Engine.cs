@@ -44,7 +44,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             clock += deltaTime;
-            List<Routine> started = routines.ToList();
+            List<Routine> due = routines.ToList();
             List<Component> live = scene.ToList().SelectMany(g => g.components).Where(Live).ToList();
             foreach (Component component in live.Where(c => !c.started))
             {
@@ -53,7 +53,7 @@ namespace UnityEngine
             }
             foreach (Component component in live)
                 if (Live(component)) Call(component, "Update");
-            foreach (Routine routine in started)
+            foreach (Routine routine in due)
             {
                 if (!Live(routine.owner)) routines.Remove(routine);
                 else if (clock + 1e-4 >= routine.until)
@@ -110,12 +110,17 @@ namespace UnityEngine
             copy.transform.localPosition = original.transform.position;
             copy.transform.localRotation = original.transform.rotation;
             foreach (KeyValuePair<object, object> pair in map)
-                if (pair.Key is Component from && !(from is Transform))
-                    for (Type type = from.GetType(); type != typeof(Component); type = type.BaseType)
-                        foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                            if (field.IsPublic || field.IsDefined(typeof(SerializeField)))
-                                field.SetValue(pair.Value, Remap(field.GetValue(from), map));
+                if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map);
             return copy;
+        }
+
+        /// <summary>Copies the serialized fields (public or [SerializeField]) of a component's own type and its bases below Component.</summary>
+        static void CopyFields(Component from, object to, Dictionary<object, object> map)
+        {
+            for (Type type = from.GetType(); type != typeof(Component); type = type.BaseType)
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (field.IsPublic || field.IsDefined(typeof(SerializeField)))
+                        field.SetValue(to, Remap(field.GetValue(from), map));
         }
 
         static GameObject CopyTree(GameObject from, Dictionary<object, object> map)
