@@ -62,10 +62,11 @@ public class accountLoginManager : MonoBehaviour
             Debug.Log("FOUND!");
             WWWForm formm = new WWWForm();
             formm.AddField("usernamePost", user.text);
+            formm.AddField("passwordPost", pass.text);
             WWW wwww = new WWW("https://game-accounts.example/findPass.php", formm);
             yield return wwww;
 
-            if (wwww.text == pass.text)
+            if (wwww.text == "correct")
             {
                 Debug.Log("correctPassword!");
                 FindObjectOfType<menuTabManager>().ChangeTab(3);

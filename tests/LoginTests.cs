@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Net.Http;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -36,5 +38,8 @@ public class LoginTests : EngineTest
         Frames(3);
         Assert.True(menu.tabs[3].activeSelf);
         Assert.False(menu.tabs[4].activeSelf);
+
+        FormUrlEncodedContent askForPassword = new FormUrlEncodedContent(new Dictionary<string, string> { ["usernamePost"] = "alice" });
+        Assert.DoesNotContain("wonderland", new HttpClient().PostAsync(server.Address + "findPass.php", askForPassword).Result.Content.ReadAsStringAsync().Result);
     }
 }

@@ -1,7 +1,9 @@
-// Stand-in for the game's account server: answers accountData.php, findUser.php and findPass.php on a loopback port,
-// from accounts.txt beside it, copied to the build's output ("name:password" a line). Point WWW_BASE_URL at Address so the scripts' requests reach it.
+// Stand-in for the game's account server: answers accountData.php, findUser.php and findPass.php (whether passwordPost is the
+// user's password) on a loopback port, from accounts.txt beside it, copied to the build's output ("name:password" a line).
+// Point WWW_BASE_URL at Address so the scripts' requests reach it.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -34,12 +36,13 @@ public class AccountServer
         while (true)
         {
             HttpListenerContext context = listener.GetContext();
-            string user = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())["usernamePost"] ?? "";
+            NameValueCollection form = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd());
+            string user = form["usernamePost"] ?? "";
             string answer = context.Request.Url.AbsolutePath switch
             {
                 "/accountData.php" => string.Join(";", passwords.Keys.Select(name => "Name:" + name)),
                 "/findUser.php" => passwords.ContainsKey(user) ? user : "notfound",
-                "/findPass.php" => passwords.TryGetValue(user, out string password) ? password : "notfound",
+                "/findPass.php" => passwords.TryGetValue(user, out string password) && password == form["passwordPost"] ? "correct" : "incorrect",
                 _ => null,
             };
             if (answer == null) context.Response.StatusCode = 404;
