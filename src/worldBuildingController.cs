@@ -28,6 +28,7 @@ public class worldBuildingController : MonoBehaviour
         {
             return;
         }
+        buildings[id].received = hp;
         buildings[id].hp = hp;
     }
 

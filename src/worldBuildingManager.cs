@@ -10,10 +10,13 @@ public class worldBuildingManager : MonoBehaviour
 
     int last;
 
+    // The hp last sent or received with UpdateBuilding; a change that came from it is not sent again.
+    internal int received;
+
     // Start is called before the first frame update
     void Start()
     {
-        last = hp;
+        last = received = hp;
     }
 
     // Update is called once per frame
@@ -21,7 +24,8 @@ public class worldBuildingManager : MonoBehaviour
     {
         if(last != hp)
         {
-            // Runs on every client whose hp changed, including when the value came from the RPC.
+            // Runs on every client whose hp changed, including when the value came from the RPC; only a change made
+            // here is sent.
             GetComponentInChildren<entityHealth>().SpawnFX();
            
             int id = 0;
@@ -33,7 +37,10 @@ public class worldBuildingManager : MonoBehaviour
                     id = System.Array.IndexOf(GetComponentInParent<worldBuildingController>().buildings, w);
                 }
             }
-            GetComponentInParent<PhotonView>().RPC("UpdateBuilding", RpcTarget.AllBufferedViaServer, id, hp);
+            if (hp != received)
+            {
+                GetComponentInParent<PhotonView>().RPC("UpdateBuilding", RpcTarget.AllBufferedViaServer, id, hp);
+            }
             last = hp;
         }
 

@@ -77,6 +77,15 @@ public class SceneTests : EngineTest
         Assert.NotNull(GameObject.FindGameObjectWithTag("Effect"));
         Assert.Equal(40, copy.GetComponent<worldBuildingController>().buildings[0].hp);
 
+        // A copy that got an hp sends it no more, so it cannot undo a later hit made on the other client.
+        worldBuildingManager copied = copy.GetComponent<worldBuildingController>().buildings[0];
+        copied.hp -= 10;
+        Frames(1);
+        copied.hp -= 10;
+        Frames(1);
+        Assert.Equal(20, house.buildings[0].hp);
+        Assert.Equal(20, copied.hp);
+
         house.buildings[0].hp = 0;
         Frames(1);
         Assert.False(house.buildings[0].gameObject.activeSelf);
