@@ -92,23 +92,25 @@ public class enemyNpcWeapon : MonoBehaviour
     void FireGun()
     {
         GetComponent<Animator>().SetTrigger("fire");
-        Transform firePoint = new GameObject().transform;
-        firePoint.position = GameObject.FindGameObjectWithTag("MainCamera").transform.position + GameObject.FindGameObjectWithTag("MainCamera").transform.forward*2;
-        firePoint.rotation = GameObject.FindGameObjectWithTag("MainCamera").transform.rotation;
+        GameObject aim = new GameObject();
+        Transform firePoint = aim.transform;
+        firePoint.position = transform.position + transform.forward*2;
+        firePoint.rotation = transform.rotation;
         if (models[currentWeapon].GetComponentInChildren<firePoint>() != null)
         {
             firePoint = models[currentWeapon].GetComponentInChildren<firePoint>().transform;
         }
         GameObject projectile = PhotonNetwork.Instantiate(temps[currentWeapon].equipable.projectile.name, firePoint.position, firePoint.rotation);
+        Destroy(aim);
         RaycastHit hit;
-        if (Physics.Raycast(GameObject.FindGameObjectWithTag("MainCamera").transform.position+GameObject.FindGameObjectWithTag("MainCamera").transform.forward, GameObject.FindGameObjectWithTag("MainCamera").transform.forward, out hit))
+        if (Physics.Raycast(transform.position+transform.forward, transform.forward, out hit))
         {
             projectile.transform.LookAt(hit.point);
             Debug.Log(hit.collider);
         }
         else
         {
-            projectile.transform.rotation = GameObject.FindGameObjectWithTag("MainCamera").transform.rotation;
+            projectile.transform.rotation = transform.rotation;
         }
     }
 

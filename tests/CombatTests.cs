@@ -72,7 +72,7 @@ public class CombatTests : EngineTest
     [Fact]
     public void AnEnemyFiresReloadsSwingsDropsAndPicksUpWeapons()
     {
-        new GameObject("Camera") { tag = "MainCamera" };
+        new GameObject("Camera") { tag = "MainCamera" }.transform.position = new Vector3(0, 5, -10);
         PhotonNetwork.Prefabs["Bullet"] = Engine.Prefab(new GameObject("Bullet") { tag = "Bullet" });
         PhotonNetwork.Prefabs["DroppedItem"] = Engine.Prefab(new GameObject("DroppedItem"));
         PhotonNetwork.Prefabs["DroppedItem"].AddComponent<droppedItem>();
@@ -86,7 +86,7 @@ public class CombatTests : EngineTest
 
         enemy.AttemptToAttack();
         enemy.AttemptToAttack();
-        Assert.NotNull(GameObject.FindGameObjectWithTag("Bullet"));
+        Assert.Equal(new Vector3(0, 0, 2), GameObject.FindGameObjectWithTag("Bullet").transform.position);
         Assert.Equal(0, enemy.currentAmmo);
         Frames(6);
         enemy.AttemptToAttack();
