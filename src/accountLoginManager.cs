@@ -29,9 +29,9 @@ public class accountLoginManager : MonoBehaviour
         FindObjectOfType<menuTabManager>().ChangeTab(4);
     }
 
-    string GetDataValue(string data, string index)
+    string GetDataValue(string data, string key)
     {
-        string value = data.Substring(data.IndexOf(index) + index.Length);
+        string value = data.Substring(data.IndexOf(key) + key.Length);
         if (value.Contains("|")) value = value.Remove(value.IndexOf("|"));
         return value;
     }
@@ -60,13 +60,13 @@ public class accountLoginManager : MonoBehaviour
         else
         {
             Debug.Log("FOUND!");
-            WWWForm formm = new WWWForm();
-            formm.AddField("usernamePost", user.text);
-            formm.AddField("passwordPost", pass.text);
-            WWW wwww = new WWW("https://game-accounts.example/findPass.php", formm);
-            yield return wwww;
+            WWWForm passwordForm = new WWWForm();
+            passwordForm.AddField("usernamePost", user.text);
+            passwordForm.AddField("passwordPost", pass.text);
+            WWW passwordRequest = new WWW("https://game-accounts.example/findPass.php", passwordForm);
+            yield return passwordRequest;
 
-            if (wwww.text == "correct")
+            if (passwordRequest.text == "correct")
             {
                 Debug.Log("correctPassword!");
                 FindObjectOfType<menuTabManager>().ChangeTab(3);
