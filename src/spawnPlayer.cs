@@ -9,7 +9,7 @@ public class spawnPlayer : MonoBehaviour
     /// <summary>
     /// Holds the room's selected map name; stays null if the property is missing.
     /// </summary>
-    object obj;
+    object selectedMap;
     public bool spawned;
 
     public GameObject playerSpawned;
@@ -22,7 +22,7 @@ public class spawnPlayer : MonoBehaviour
         }
        
         // Only the owner reads it, and Update also runs only for the owner.
-        PhotonNetwork.CurrentRoom.CustomProperties.TryGetValue("mapSelected", out obj);
+        PhotonNetwork.CurrentRoom.CustomProperties.TryGetValue("mapSelected", out selectedMap);
         
     }
 
@@ -36,7 +36,7 @@ public class spawnPlayer : MonoBehaviour
         if (!spawned)
         {
             // Spawning waits until the active scene is the selected map and has loaded.
-            if (SceneManager.GetActiveScene().name == obj.ToString() )
+            if (SceneManager.GetActiveScene().name == selectedMap.ToString() )
             {
                 if(SceneManager.GetActiveScene().isLoaded)
                 if (Input.GetKeyDown(KeyCode.Space))
@@ -53,21 +53,21 @@ public class spawnPlayer : MonoBehaviour
         {
            
                 // Gathers every spawn point in the scene to pick one at random.
-                List<spawnPos> listy = new List<spawnPos>();
+                List<spawnPos> spawnPoints = new List<spawnPos>();
                 foreach (spawnPos sp in GameObject.FindObjectsOfType<spawnPos>())
                 {
-                    listy.Add(sp);
+                    spawnPoints.Add(sp);
                 }
 
             // Random.Range with ints excludes the top, so any index is valid; with no spawn points
             // this throws.
-            spawnPos chosen = listy[Random.Range(0, listy.Count)];
+            spawnPos chosen = spawnPoints[Random.Range(0, spawnPoints.Count)];
             // Raised one unit so the player does not start inside the ground.
-            GameObject g = PhotonNetwork.Instantiate("Player", chosen.transform.position + Vector3.up,  chosen.transform.rotation);
-            g.GetComponent<playerMovement>().client = this.gameObject;
+            GameObject player = PhotonNetwork.Instantiate("Player", chosen.transform.position + Vector3.up,  chosen.transform.rotation);
+            player.GetComponent<playerMovement>().client = this.gameObject;
             // Marked as spawned so the Space key cannot make a second player.
             spawned = true;
-            playerSpawned = g;
+            playerSpawned = player;
         }
     }
 }
