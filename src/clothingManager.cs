@@ -88,11 +88,11 @@ public class clothingManager : MonoBehaviour
     clothingAnchr GetAnchor(ClothingAnchor pos)
     {
         clothingAnchr anchr = null;
-        foreach (clothingAnchr loop in GetComponentsInChildren<clothingAnchr>())
+        foreach (clothingAnchr candidate in GetComponentsInChildren<clothingAnchr>())
         {
-            if(loop.anchor == pos)
+            if(candidate.anchor == pos)
             {
-                anchr = loop;
+                anchr = candidate;
             }
         }
         return anchr;

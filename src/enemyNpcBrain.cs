@@ -19,16 +19,16 @@ public class enemyNpcBrain : MonoBehaviour
         {
             GetComponent<enemyNpcWeapon>().AttemptToAttack();
         }
-        bool mv;
+        bool moving;
         if (GetComponent<UnityEngine.AI.NavMeshAgent>().velocity.magnitude > 0.1f)
         {
-            mv = true;
+            moving = true;
         }
         else
         {
-            mv = false;
+            moving = false;
         }
-        anim.SetBool("moving", mv);
+        anim.SetBool("moving", moving);
         anim.SetBool("running", (GetComponent<UnityEngine.AI.NavMeshAgent>().velocity.magnitude > -0.5f + GetComponent<UnityEngine.AI.NavMeshAgent>().speed));
         anim.SetBool("airborne", !IsGroundedTest());
         GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(targetPos.transform.position);

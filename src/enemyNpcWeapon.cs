@@ -168,13 +168,13 @@ public class enemyNpcWeapon : MonoBehaviour
         
     }
 
-    public void PickupWeapon(weaponTemplate temp)
+    public void PickupWeapon(weaponTemplate template)
     {
         if (currentWeapon != 0)
         {
             DropWeapon();
         }
-        currentWeapon = temp.weaponID;
+        currentWeapon = template.weaponID;
         GetComponent<PhotonView>().RPC("RefreshModels", RpcTarget.AllBuffered, currentWeapon);
         
     }

@@ -55,11 +55,11 @@ public class expandStromShieldButton : playerButton
 
     IEnumerator SpawnTroops()
     {
-        foreach(troop nam in table)
+        foreach(troop wave in table)
         {
-            for(int i = nam.amt; i >0; i -= 1)
+            for(int i = wave.amt; i >0; i -= 1)
             {
-                GameObject obj = Photon.Pun.PhotonNetwork.Instantiate(nam.name, GetRandomCyclone().transform.position, transform.rotation);
+                GameObject obj = Photon.Pun.PhotonNetwork.Instantiate(wave.name, GetRandomCyclone().transform.position, transform.rotation);
                 obj.GetComponent<enemyNpcBrain>().targetPos = pyramid;
             }
             yield return new WaitForSeconds(waitTime);
