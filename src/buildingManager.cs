@@ -14,7 +14,7 @@ public class buildingManager : MonoBehaviour
         }
         else
         {
-            GameObject newBuild = PhotonNetwork.InstantiateSceneObject(prefabName, transform.position, transform.rotation);
+            PhotonNetwork.InstantiateSceneObject(prefabName, transform.position, transform.rotation);
             Destroy(gameObject);
         }
     }

@@ -32,15 +32,10 @@ public class clothingManager : MonoBehaviour
     void UpdateSelection(int h, int b, int p, int f)
     {
         clothingSelection selection = new clothingSelection();
-        int[] construct = new int[4];
-        construct[0] = h;
-        construct[1] = b;
-        construct[2] = p;
-        construct[3] = f;
-        selection.head = GetComponent<clothingDictionary>().dictionary[construct[0]];
-        selection.body = GetComponent<clothingDictionary>().dictionary[construct[1]];
-        selection.pants = GetComponent<clothingDictionary>().dictionary[construct[2]];
-        selection.feet = GetComponent<clothingDictionary>().dictionary[construct[3]];
+        selection.head = GetComponent<clothingDictionary>().dictionary[h];
+        selection.body = GetComponent<clothingDictionary>().dictionary[b];
+        selection.pants = GetComponent<clothingDictionary>().dictionary[p];
+        selection.feet = GetComponent<clothingDictionary>().dictionary[f];
 
         foreach (clothingPart part in GetComponentsInChildren<clothingPart>())
         {
